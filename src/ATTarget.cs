@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ATTarget : MonoBehaviour
+{
+    public void Hit() {
+        transform.position = ATTargetBounds.Instance.GetRandomPosition();
+    }
+}
