@@ -41,6 +41,7 @@ public class PauseMenu : MonoBehaviour
     public void LoadMenu()
     {
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene("MainMenu");
     }
 
@@ -51,6 +52,8 @@ public class PauseMenu : MonoBehaviour
 
     public void RestartGame () 
     {
+        Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene("MainGame");
     }
 }

@@ -72,6 +72,7 @@ public class QuizManager : MonoBehaviour
 
     public void Retry()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("MainGame");
     }
     public void GameOver()
