@@ -95,7 +95,6 @@ public static partial class Scenes
         erScore.scoreTxt = scoreText;
         erScore.ERminigame = round;
         var follow = Obj("ERCamera", round).AddComponent<FollowER>();
-        follow.gameObject.AddComponent<Camera>();
         follow.player = runner.transform;
         follow.offset = new Vector3(0, 2, -5);
         return round;
@@ -128,7 +127,6 @@ public static partial class Scenes
         stats.slideFx = Obj("Slide Sound", body);
         stats.jumpFx = Obj("Jump Sound", body);
         var camera = Obj("POCamera", course).AddComponent<POMoveCamera>();
-        camera.gameObject.AddComponent<Camera>();
         camera.player = body.transform;
         camera.skyBox = new Material();
         Trigger("Start", course, 0, 1, 5, 6, 2, 2);

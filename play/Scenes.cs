@@ -88,7 +88,6 @@ public static partial class Scenes
         time.envSFX_Controller = sounds.gameObject;
         var streetLight = Obj("Street Lamp", null, 5, 0, 5).AddComponent<StreetLight>();
         streetLight.lamp = Obj("Lamp", streetLight.gameObject, 0, 4, 0);
-        streetLight.lamp.AddComponent<Light>();
 
         Town(player, pressTxt);
         Dorm(player, ui, pressTxt, time);
@@ -214,7 +213,6 @@ public static partial class Scenes
         classroom.mainUI = ui;
         classroom.pressTxt = pressTxt;
         classroom.fakeCam = Obj("FakeCam", classroom.gameObject);
-        classroom.fakeCam.AddComponent<Camera>();
         foreach (var (name, y) in new[] { ("CheckFacc1", 6016f), ("CheckFacc2", 12038f) })
         {
             var check = Trigger(name, null, 0, y, 0, 9, 3, 9).AddComponent<CheckFacculty>();
@@ -226,17 +224,15 @@ public static partial class Scenes
         var retry = Btn("Retry", restart);
         var credits = Obj("EndCredits", null, active: false);
         Txt("EndCreditsText", credits, "All exams passed: the end. Thanks for playing!");
-        var quizzes = new Dictionary<string, GameObject>();
         foreach (var subject in new[] { "Prog", "BP", "ENG", "PI", "CN" })
         {
             for (int attempt = 1; attempt <= 3; attempt++)
             {
                 var quiz = Quiz(subject + attempt, player, ui, restart, credits);
-                quizzes[quiz.name] = quiz.gameObject;
                 typeof(Classroom).GetField(quiz.name).SetValue(classroom, quiz.gameObject);
             }
         }
-        retry.onClick.AddListener(quizzes["Prog1"].GetComponent<QuizManager>().Retry);
+        retry.onClick.AddListener(classroom.Prog1.GetComponent<QuizManager>().Retry);
     }
 
     /// <summary>A quiz: two placeholder questions of four answers, the first answer right.</summary>

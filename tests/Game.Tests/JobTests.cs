@@ -155,6 +155,8 @@ public class JobTests : Session
     [Fact]
     public void PassingEachSubjectOpensTheNextAndAllFiveShowTheEndCredits()
     {
+        Run("go EnterFacc2", "press e", "wait 0.1");
+        Assert.Equal(new Vector3(-5.500002f, 12038f, -86f), GameObject.Find("Classroom").transform.position);
         Run("go Classroom");
         foreach (var quiz in new[] { "Prog1", "BP1", "ENG1", "PI1", "CN1" })
         {
@@ -204,7 +206,9 @@ public class JobTests : Session
         var bounds = GameObject.Find("ATTargetBounds").transform.position;
         Assert.InRange(target.x, bounds.x - 8, bounds.x + 8);
         Assert.InRange(target.y, bounds.y - 2, bounds.y + 2);
-        Run("mouse 30 0", "press mouse0", "wait 60");
+        Run("mouse 30 0");
+        Assert.Equal(0.5f, GameObject.Find("ATPlayer").transform.forward.x, 2);
+        Run("press mouse0", "wait 60");
         Assert.Equal("Score: 1", Find<UnityEngine.UI.Text>("ATScore").text);
         Assert.True(Shown("ATQuit"));
         Run("press backspace");
@@ -217,6 +221,8 @@ public class JobTests : Session
         StartMinigame(3);
         var output = Run("wait 6");
         Assert.Contains("Score: 299", output);
+        var runner = GameObject.Find("ERPlayer").transform.position;
+        Assert.Equal(runner + new Vector3(0, 2, -5), GameObject.Find("ERCamera").transform.position);
         Assert.True(Shown("ERQuit"));
         Assert.Equal(20, Stat.currentMoney);
         Run("press backspace");

@@ -83,6 +83,17 @@ public class RuleTests : Session
     }
 
     [Fact]
+    public void DAndAPushTheRunnerSideways()
+    {
+        StartRoundOn(3);
+        var body = GameObject.Find("ERPlayer").GetComponent<Rigidbody>();
+        Run("hold d 0.01");
+        Assert.True(body.velocity.x > 0);
+        Run("hold a 0.02");
+        Assert.True(body.velocity.x < 0);
+    }
+
+    [Fact]
     public void TheRunnerReachingTheEndTriggerShowsTheLevelCompletePanel()
     {
         StartRoundOn(3);
