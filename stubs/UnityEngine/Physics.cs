@@ -200,7 +200,7 @@ namespace UnityEngine
                 if (other.gameObject != body.gameObject && !other.isTrigger && other.IsLive)
                 {
                     Vector3 otherMin = other.Min, otherMax = other.Max;
-                    if (Overlaps(reachMin, reachMax, otherMin, otherMax, 0) && !Overlaps(min, max, otherMin, otherMax, Tolerance))
+                    if (Overlaps(reachMin, reachMax, otherMin, otherMax, 0))
                     {
                         near.Add((other, otherMin, otherMax));
                     }
@@ -212,10 +212,12 @@ namespace UnityEngine
                 var step = motion[axis];
                 foreach (var (other, otherMin, otherMax) in near)
                 {
+                    // A box that the body already goes into along this axis does not stop it.
+                    var inside = min[axis] < otherMax[axis] - 2 * Tolerance && max[axis] > otherMin[axis] + 2 * Tolerance;
                     Vector3 movedMin = min, movedMax = max;
                     movedMin[axis] += step;
                     movedMax[axis] += step;
-                    if (step != 0 && Overlaps(movedMin, movedMax, otherMin, otherMax, Tolerance))
+                    if (step != 0 && !inside && Overlaps(movedMin, movedMax, otherMin, otherMax, Tolerance))
                     {
                         step = step > 0 ? Math.Max(0, otherMin[axis] - max[axis]) : Math.Min(0, otherMax[axis] - min[axis]);
                         hits.Add(other);
