@@ -14,7 +14,7 @@ public class RuleTests : Session
     void StartRoundOn(int day)
     {
         Clock.dayCounter = day;
-        Run("go PC", "press e", "press space", "wait 1.1");
+        StartRound();
     }
 
     [Fact]

@@ -55,10 +55,15 @@ public abstract class Session
         }
     }
 
-    /// <summary>On the day, E and Space at the PC, and the second that PC waits.</summary>
-    protected string StartMinigame(int day)
+    /// <summary>E and Space at the PC, and the second that PC waits.</summary>
+    protected static void StartRound()
+    {
+        Run("go PC", "press e", "press space", "wait 1.1");
+    }
+
+    protected void StartMinigame(int day)
     {
         SleepUntil(day);
-        return Run("go PC", "press e", "press space", "wait 1.1");
+        StartRound();
     }
 }
