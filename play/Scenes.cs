@@ -40,7 +40,7 @@ public static partial class Scenes
         var healthManager = Obj("HealthManager", ui).AddComponent<HealthManager>();
         healthManager.healthBar = Obj("HealthBar", healthManager.gameObject).AddComponent<Image>();
 
-        var player = Obj("FPS Player", null, 0, 3001, 0);
+        var player = Obj("FPS Player", null, 0, 3001, -5);
         Walker(player);
         player.AddComponent<FootstepScript>().footstep = Obj("Footsteps", player);
         var stat = player.AddComponent<PlayerStat>();
@@ -89,14 +89,14 @@ public static partial class Scenes
         var streetLight = Obj("Street Lamp", null, 5, 0, 5).AddComponent<StreetLight>();
         streetLight.lamp = Obj("Lamp", streetLight.gameObject, 0, 4, 0);
 
-        Town(player, pressTxt);
+        Town();
         Dorm(player, ui, pressTxt, time);
         Canteens(player, stat, ui, pressTxt);
         Faculties(player, ui, pressTxt);
     }
 
     /// <summary>The ground, the doors' outsides, the tutorial's triggers and the traffic.</summary>
-    static void Town(GameObject player, TMPro.TextMeshProUGUI pressTxt)
+    static void Town()
     {
         Floor("Town Ground", null, 450, 0, 450, 1300, 1300);
         Trigger("IntroCol", null, 0, 1, 10);
@@ -105,28 +105,27 @@ public static partial class Scenes
         Trigger("IntroCol4", null, 0, 1, 50);
         Trigger("IntroCol5", null, 0, 1, 70);
 
+        // Each car drives along its right from its start point, tpLocCarN, where it goes back to.
         var traffic = Obj("Traffic Controller");
-        var cars = new[] { Car("CAR1", traffic, 600, 450, -90), Car("CAR2", traffic, 610, 400, -90), Car("CAR3", traffic, 950, 620, 180), Car("CAR4", traffic, 450, 630, 0) };
+        var routes = new (float X, float Z, float Yaw)[] { (600, 450, -90), (610, 400, -90), (950, 620, 180), (450, 630, 0) };
+        var cars = new MoveCars[routes.Length];
+        var starts = new Transform[routes.Length];
+        for (int i = 0; i < routes.Length; i++)
+        {
+            var car = Obj("CAR" + (i + 1), traffic, routes[i].X, 1, routes[i].Z);
+            car.transform.localRotation = Quaternion.Euler(0, routes[i].Yaw, 0);
+            cars[i] = car.AddComponent<MoveCars>();
+            starts[i] = Obj("tpLocCar" + (i + 1), traffic, routes[i].X, 1, routes[i].Z).transform;
+        }
         foreach (var car in cars)
         {
-            car.tpLocCar1 = cars[0].tpLocCar1;
-            car.tpLocCar2 = cars[1].tpLocCar2;
-            car.tpLocCar3 = cars[2].tpLocCar3;
-            car.tpLocCar4 = cars[3].tpLocCar4;
+            car.tpLocCar1 = starts[0];
+            car.tpLocCar2 = starts[1];
+            car.tpLocCar3 = starts[2];
+            car.tpLocCar4 = starts[3];
         }
         Trigger("Cube1", null, 40, 1, 0).AddComponent<ActivateTraffic>().traffic_Controller = traffic;
         Trigger("Cube2", null, 60, 1, 0).AddComponent<ActivateTraffic>().traffic_Controller = traffic;
-    }
-
-    /// <summary>A car that drives along its right, and its start point, where it goes back to.</summary>
-    static MoveCars Car(string name, GameObject traffic, float x, float z, float yaw)
-    {
-        var car = Obj(name, traffic, x, 1, z);
-        car.transform.localRotation = Quaternion.Euler(0, yaw, 0);
-        var moveCars = car.AddComponent<MoveCars>();
-        var start = Obj("tpLoc" + name.Substring(0, 1) + name.Substring(1).ToLowerInvariant(), traffic, x, 1, z).transform;
-        moveCars.tpLocCar1 = moveCars.tpLocCar2 = moveCars.tpLocCar3 = moveCars.tpLocCar4 = start;
-        return moveCars;
     }
 
     /// <summary>The NPC controller: each walker starts inside its beat, facing along it.</summary>
@@ -158,7 +157,6 @@ public static partial class Scenes
     static void Dorm(GameObject player, GameObject ui, TMPro.TextMeshProUGUI pressTxt, TimeController time)
     {
         Doors("EnterDorm", 0, 0, "ExitDorm", 3000, player, pressTxt);
-        player.transform.position = new Vector3(0, 3001, -5);
 
         var bed = Trigger("Bed", null, -10, 3001, -10).AddComponent<Sleeping>();
         bed.player = player;
