@@ -169,15 +169,6 @@ namespace UnityEngine
             throw new ArgumentException("no active player");
         }
 
-        static bool InScene(GameObject gameObject)
-        {
-            while (gameObject.transform.parent != null)
-            {
-                gameObject = gameObject.transform.parent.gameObject;
-            }
-            return !gameObject.isPrefab;
-        }
-
         /// <summary>Prints +Name or -Name for each object whose activeSelf changed, and each shown text that changed or came into view.</summary>
         static void PrintChanges()
         {
@@ -191,7 +182,7 @@ namespace UnityEngine
             var texts = new Dictionary<MonoBehaviour, string>();
             foreach (var gameObject in Loop.Objects)
             {
-                if (!InScene(gameObject))
+                if (!gameObject.InScene)
                 {
                     continue;
                 }

@@ -115,6 +115,9 @@ namespace UnityEngine
 
         public bool activeSelf => active;
 
+        /// <summary>Not part of a prefab: the root of its hierarchy is no prefab.</summary>
+        internal bool InScene => transform.parent == null ? !isPrefab : transform.parent.gameObject.InScene;
+
         public bool activeInHierarchy => active && !destroyed &&
             (transform.parent == null ? !isPrefab : transform.parent.gameObject.activeInHierarchy);
 

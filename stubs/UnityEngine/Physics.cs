@@ -39,9 +39,7 @@ namespace UnityEngine
     {
         public float height = 2f;
         public float radius = 0.5f;
-        public Vector3 center;
 
-        internal override Vector3 Center => center;
         internal override Vector3 Size => new Vector3(radius * 2, height, radius * 2);
 
         public void Move(Vector3 motion)
