@@ -91,7 +91,7 @@ public class ATTargetShooter : MonoBehaviour
                 }
 
                 if (score >= 90 && score < 110) {
-                    player.GetComponent<PlayerStat>().currentMoney += 5;
+                    player.GetComponent<PlayerStat>().currentMoney += 10;
                 }
 
                 if (score >= 30 && score < 90) {

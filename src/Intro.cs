@@ -35,26 +35,31 @@ public class Intro : MonoBehaviour
         }
 
         if (player.GetComponent<PlayerStat>().introCounter == 1 && isStarted2 == true) {
+            StopAllCoroutines();
             StartCoroutine(ExampleCoroutineV2());
             isStarted2 = false;
         }
 
         if (player.GetComponent<PlayerStat>().introCounter == 2 && isStarted3 == true) {
+            StopAllCoroutines();
             StartCoroutine(ExampleCoroutineV3());
             isStarted3 = false;
         }
 
         if (player.GetComponent<PlayerStat>().introCounter == 3 && isStarted4 == true) {
+            StopAllCoroutines();
             StartCoroutine(ExampleCoroutineV4());
             isStarted4 = false;
         }
 
         if (player.GetComponent<PlayerStat>().introCounter == 4 && isStarted5 == true) {
+            StopAllCoroutines();
             StartCoroutine(ExampleCoroutineV5());
             isStarted5 = false;
         }
 
         if (player.GetComponent<PlayerStat>().introCounter == 5 && isStarted6 == true) {
+            StopAllCoroutines();
             StartCoroutine(ExampleCoroutineV6());
             isStarted6 = false;
         }

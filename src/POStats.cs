@@ -2,8 +2,8 @@
  * Runs the obstacle course from the player's body: it plays step, slide and jump sounds while
  * their keys are held and returns the player to the latest checkpoint after a fall. It times the
  * run between the "Start" and "End" triggers and shows a quiz panel inside each question zone.
- * Leaving "End" stops the clock and pays by time, and Backspace brings back the main world's
- * player, UI, sky box and fog.
+ * Leaving "End" in a timed run stops the clock and pays by time, and Backspace brings back the
+ * main world's player, UI, sky box and fog.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -124,7 +124,8 @@ public class POStats : MonoBehaviour
         }
 
          // Backspace sets the time multiplier back to 150, shows the main player and UI, hides the
-         // course and clears this round's flags on the PC component.
+         // course, clears this round's flags on the PC component, and puts its own clock and
+         // checkpoint back to the start.
          if(Input.GetKeyDown(KeyCode.Backspace)){
                 TimeControl.GetComponent<TimeController>().timeMultiplier = 150;
                 player.SetActive(true);
@@ -139,6 +140,14 @@ public class POStats : MonoBehaviour
                 pc.GetComponent<PC>().PO_space = false;
                 pc.GetComponent<PC>().isStarted_PO = false;
                 pc.GetComponent<PC>().triggerEntered = false;
+
+                startTime = false;
+                timer = 0;
+                minutes = 0;
+                seconds = 0;
+                pos = 1;
+                this.gameObject.transform.position = firstLoc.transform.position;
+                Physics.SyncTransforms();
         }
     }
 
@@ -163,30 +172,30 @@ public class POStats : MonoBehaviour
     }
 
     void OnTriggerExit(Collider other){
-        if(other.gameObject.name == "End"){
+        if(other.gameObject.name == "End" && startTime == true){
             startTime = false;
             quitBtn.SetActive(true);
 
-            // Pay tiers by finishing time: under 0:55 pays 40, 1:00 to 1:09 pays 30, and the pay
-            // drops down to 5 for two minutes or more. A finish at 1:18 has minutes 1 and seconds
-            // 18, so it pays 20.
+            // Pay tiers by finishing time: under 0:55 pays 40, 0:55 to 1:09 pays 30, and the pay
+            // drops by steps of 15 seconds down to 5 from 1:40. A finish at 1:18 has minutes 1 and
+            // seconds 18, so it pays 20.
             if(minutes < 1.0f && seconds < 55.0f){
             player.GetComponent<PlayerStat>().currentMoney = player.GetComponent<PlayerStat>().currentMoney + 40;
             }
 
-            if(minutes == 1.0f && seconds < 10.0f ){
+            if((minutes < 1.0f && seconds >= 55.0f) || (minutes == 1.0f && seconds < 10.0f)){
                 player.GetComponent<PlayerStat>().currentMoney = player.GetComponent<PlayerStat>().currentMoney + 30;
             }
 
-            if(minutes == 1.0f && seconds < 25.0f && seconds > 10.0f){
+            if(minutes == 1.0f && seconds < 25.0f && seconds >= 10.0f){
                 player.GetComponent<PlayerStat>().currentMoney = player.GetComponent<PlayerStat>().currentMoney + 20;
             }
 
-            if(minutes == 1.0f && seconds < 40.0f && seconds > 25.0f ){
+            if(minutes == 1.0f && seconds < 40.0f && seconds >= 25.0f ){
                 player.GetComponent<PlayerStat>().currentMoney = player.GetComponent<PlayerStat>().currentMoney + 10;
             }
 
-            if(minutes >= 2.0f ){
+            if(minutes >= 2.0f || (minutes == 1.0f && seconds >= 40.0f)){
                 player.GetComponent<PlayerStat>().currentMoney = player.GetComponent<PlayerStat>().currentMoney + 5;
                 print("evo 5");
             }

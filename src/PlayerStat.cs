@@ -100,7 +100,7 @@ public class PlayerStat : MonoBehaviour
             usefoodBtn.interactable = true;
         }
 
-        if (food <= 0)
+        if (food <= 0 || health >= 100)
         {
             usefoodBtn.interactable = false;
         }
@@ -110,7 +110,7 @@ public class PlayerStat : MonoBehaviour
             usewaterBtn.interactable = true;
         }
 
-        if (water <= 0)
+        if (water <= 0 || health >= 100)
         {
             usewaterBtn.interactable = false;
         }

@@ -118,7 +118,7 @@ public class ShopMenu : MonoBehaviour
 
     IEnumerator DeactivateSoundPurchase()
     {
-        yield return new WaitForSeconds(2f);
+        yield return new WaitForSecondsRealtime(2f);
         purchase.SetActive(false);
     }
 

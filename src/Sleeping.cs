@@ -76,7 +76,8 @@ public class Sleeping : MonoBehaviour
 
     void checkTime()
     {
-        if(TimeControl.GetComponent<TimeController>().currentTime.ToString("HH:mm") == "08:00")
+        // While asleep, any time in the eight o'clock hour wakes: a frame at 10000x can skip 08:00.
+        if(TimeControl.GetComponent<TimeController>().currentTime.ToString("HH:mm") == "08:00" || (sleepScreen.activeSelf && TimeControl.GetComponent<TimeController>().currentTime.ToString("HH") == "08"))
         {
             TimeControl.GetComponent<TimeController>().timeMultiplier = 150;
             mainUI.SetActive(true);

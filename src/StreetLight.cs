@@ -20,11 +20,11 @@ public class StreetLight : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(TimeControl.GetComponent<TimeController>().currentTime.ToString("HH:mm") == "20:00")
+        if(TimeControl.GetComponent<TimeController>().currentTime.ToString("HH") == "20")
         {
             lamp.SetActive(true);
         }
-        if(TimeControl.GetComponent<TimeController>().currentTime.ToString("HH:mm") == "07:00")
+        if(TimeControl.GetComponent<TimeController>().currentTime.ToString("HH") == "07")
         {
             lamp.SetActive(false);
         }

@@ -140,7 +140,7 @@ public class TimeController : MonoBehaviour
 
         void DayOfTheWeek()
         {
-            if(currentTime.ToString("HH:mm") == "00:00" && dayValue == true)
+            if(currentTime.ToString("HH") == "00" && dayValue == true)
             {
                 dayCounter++;
                 takeHealth = true;
@@ -149,6 +149,9 @@ public class TimeController : MonoBehaviour
                 if(dayCounter == 6)
                 {
                     dayCounter = 1;
+                    monday = true;
+                    wednseday = true;
+                    friday = true;
                 }
                 if(dayCounter == 1)
                 {
@@ -201,7 +204,7 @@ public class TimeController : MonoBehaviour
                     }
                 }
             }
-            if(currentTime.ToString("HH:mm") == "01:00")
+            if(currentTime.ToString("HH") == "01")
             {
                 dayValue = true;
             }

@@ -22,18 +22,18 @@ public class environmentalSound : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (TimeControl.GetComponent<TimeController>().currentTime.ToString("HH:mm") == "20:00") //Cvrcak
+        if (TimeControl.GetComponent<TimeController>().currentTime.ToString("HH") == "20") //Cvrcak
         {
             cricket.SetActive(true);
         }
 
-        if (TimeControl.GetComponent<TimeController>().currentTime.ToString("HH:mm") == "06:00") 
+        if (TimeControl.GetComponent<TimeController>().currentTime.ToString("HH") == "06") 
         {
             cricket.SetActive(false);
             birds.SetActive(true);
         }
 
-        if (TimeControl.GetComponent<TimeController>().currentTime.ToString("HH:mm") == "13:00") // Ptice
+        if (TimeControl.GetComponent<TimeController>().currentTime.ToString("HH") == "13") // Ptice
         {
             birds.SetActive(false);
         }

@@ -205,6 +205,7 @@ namespace UnityEngine
         internal MonoBehaviour Owner;
         internal double ResumeAt;
         internal int YieldFrame;
+        internal bool Realtime;
     }
 
     public class WaitForSeconds
@@ -214,6 +215,16 @@ namespace UnityEngine
         public WaitForSeconds(float seconds)
         {
             Seconds = seconds;
+        }
+    }
+
+    public class WaitForSecondsRealtime
+    {
+        internal readonly float Seconds;
+
+        public WaitForSecondsRealtime(float time)
+        {
+            Seconds = time;
         }
     }
 
@@ -230,6 +241,11 @@ namespace UnityEngine
             var coroutine = new Coroutine { Routine = routine, Owner = this };
             Loop.Resume(coroutine);
             return coroutine;
+        }
+
+        public void StopAllCoroutines()
+        {
+            Loop.Coroutines.RemoveAll(coroutine => coroutine.Owner == this);
         }
 
         public void Invoke(string methodName, float time)

@@ -80,6 +80,8 @@ public class JobTests : Session
     [Fact]
     public void OnTestDayEAtTheBedSleepsUntilEightOnMonday()
     {
+        // At 28 frames a second, a frame of sleep is six game minutes: 20:00 to 08:00 fall between frames.
+        Application.targetFrameRate = 28;
         Run("go Bed", "press e");
         Assert.False(Player.activeSelf);
         Assert.True(Shown("SleepScreen"));
@@ -91,6 +93,8 @@ public class JobTests : Session
         Assert.Equal((1, 8), (Clock.dayCounter, Clock.currentTime.Hour));
         Assert.Equal(150f, Clock.timeMultiplier);
         Assert.False(Shown("Intro"));
+        var sounds = Find<environmentalSound>("Environment Sounds");
+        Assert.Equal((false, false, true), (Find<StreetLight>("Street Lamp").lamp.activeSelf, sounds.cricket.activeSelf, sounds.birds.activeSelf));
     }
 
     [Fact]
@@ -245,6 +249,10 @@ public class JobTests : Session
         Run("press backspace");
         Assert.False(Shown("POminigame"));
         Assert.True(Player.activeSelf);
+        Assert.Contains("POTimer: Time: 0:0", Run("go PC", "press e", "press space", "wait 1.1"));
+        GameObject.Find("POPlayer").transform.position = new Vector3(4040, -20, 0);
+        Run("wait 0.1");
+        Assert.Equal(GameObject.Find("Checkpoint1").transform.position, GameObject.Find("POPlayer").transform.position);
     }
 
     [Fact]

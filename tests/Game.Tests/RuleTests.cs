@@ -48,7 +48,7 @@ public class RuleTests : Session
     {
         StartRoundOn(2);
         var shooter = Find<ATTargetShooter>("ATPlayer");
-        foreach (var (score, pay) in new[] { (29, 0), (30, 5), (109, 5), (110, 20), (129, 20), (130, 30), (149, 30), (150, 40) })
+        foreach (var (score, pay) in new[] { (29, 0), (30, 5), (90, 10), (110, 20), (129, 20), (130, 30), (149, 30), (150, 40) })
         {
             SetPrivate(shooter, "score", score);
             Stat.currentMoney = 0;
@@ -108,10 +108,11 @@ public class RuleTests : Session
         var body = GameObject.Find("POPlayer");
         var stats = body.GetComponent<POStats>();
         var end = GameObject.Find("End").transform.position;
-        foreach (var (minutes, seconds, pay) in new[] { (0f, 54f, 40), (1f, 9f, 30), (1f, 24f, 20), (1f, 39f, 10), (2f, 0f, 5) })
+        foreach (var (minutes, seconds, pay) in new[] { (0f, 54f, 40), (0f, 57f, 30), (1f, 9f, 30), (1f, 24f, 20), (1f, 39f, 10), (1f, 45f, 5), (2f, 0f, 5) })
         {
             SetPrivate(stats, "minutes", minutes);
-            SetPrivate(stats, "seconds", seconds);
+            SetPrivate(stats, "timer", seconds);
+            SetPrivate(stats, "startTime", true);
             Stat.currentMoney = 0;
             body.transform.position = end - new Vector3(0, 0, 3);
             Run("hold w 0.5");
@@ -191,13 +192,15 @@ public class RuleTests : Session
     }
 
     [Fact]
-    public void TestDaysNoonCostsNothingAndMidnightAfterFridayTurnsToMonday()
+    public void TestDaysNoonCostsNothingAndMidnightAfterFridayTurnsToMondayWithItsWalkers()
     {
         Run("wait 96");
         Assert.Equal(100, Stat.health);
-        Clock.dayCounter = 5;
-        Assert.Contains("DayText: Monday", Run("wait 266"));
+        SleepUntil(5);
+        Run("press k");
+        Assert.Contains("DayText: Monday", Run("wait 390"));
         Assert.Equal(1, Clock.dayCounter);
+        Assert.True(Shown("NPC Controller"));
     }
 
     [Fact]

@@ -18,6 +18,7 @@ public abstract class Session
         Scenes.Register();
         Time.timeScale = 1f;
         Time.fixedDeltaTime = 0.02f;
+        Application.targetFrameRate = -1;
         PauseMenu.GameIsPaused = false;
         ShopMenu.ShopIsOpen = false;
         PlayerStat.InventoryIsOpen = false;
