@@ -218,13 +218,11 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSecondsRealtime
+    /// <summary>Stand-in only: a WaitForSeconds that counts real time, which timeScale does not slow.</summary>
+    public class WaitForSecondsRealtime : WaitForSeconds
     {
-        internal readonly float Seconds;
-
-        public WaitForSecondsRealtime(float time)
+        public WaitForSecondsRealtime(float time) : base(time)
         {
-            Seconds = time;
         }
     }
 
@@ -261,40 +259,27 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        Vector3 localPositionValue;
-        Quaternion localRotationValue = Quaternion.identity;
-        Transform parentValue;
         internal readonly List<Transform> Children = new List<Transform>();
 
-        public Transform parent => parentValue;
-
-        public Vector3 localPosition
-        {
-            get => localPositionValue;
-            set => localPositionValue = value;
-        }
-
-        public Quaternion localRotation
-        {
-            get => localRotationValue;
-            set => localRotationValue = value;
-        }
+        public Transform parent { get; private set; }
+        public Vector3 localPosition { get; set; }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
 
         public Vector3 localEulerAngles
         {
-            set => localRotationValue = Quaternion.Euler(value);
+            set => localRotation = Quaternion.Euler(value);
         }
 
         public Vector3 position
         {
-            get => parentValue == null ? localPositionValue : parentValue.rotation * localPositionValue + parentValue.position;
-            set => localPositionValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * (value - parentValue.position);
+            get => parent == null ? localPosition : parent.rotation * localPosition + parent.position;
+            set => localPosition = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position);
         }
 
         public Quaternion rotation
         {
-            get => parentValue == null ? localRotationValue : parentValue.rotation * localRotationValue;
-            set => localRotationValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
+            get => parent == null ? localRotation : parent.rotation * localRotation;
+            set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
         public Vector3 forward => rotation * Vector3.forward;
@@ -304,8 +289,8 @@ namespace UnityEngine
         {
             var worldPosition = position;
             var worldRotation = rotation;
-            parentValue?.Children.Remove(this);
-            parentValue = newParent;
+            parent?.Children.Remove(this);
+            parent = newParent;
             newParent?.Children.Add(this);
             if (worldPositionStays)
             {
@@ -326,7 +311,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers)
         {
-            localRotationValue *= Quaternion.Euler(eulers);
+            localRotation *= Quaternion.Euler(eulers);
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle)

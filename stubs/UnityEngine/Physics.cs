@@ -52,7 +52,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool isKinematic;
-        public float mass = 1f;
         internal Vector3 Force;
 
         public Vector3 position
@@ -267,7 +266,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                body.velocity += (body.Force * (1f / body.mass) + Gravity) * deltaTime;
+                body.velocity += (body.Force + Gravity) * deltaTime;
                 body.Force = Vector3.zero;
                 Collider solid = null;
                 foreach (var component in body.gameObject.Components)
