@@ -57,7 +57,7 @@ public class BasketballController : MonoBehaviour
     /// TimeControl is already set when Start uses it.
     /// </summary>
     private void Awake(){
-        player = player = GameObject.Find("FPS Player");
+        player = GameObject.Find("FPS Player");
         mainUI = GameObject.Find("UI");
         pc = GameObject.Find("PC");
         result = GameObject.Find("Hoop");

@@ -15,7 +15,7 @@ public class ERCollision : MonoBehaviour
     public GameObject player;
 
     private void Awake(){
-        player = player = GameObject.Find("FPS Player");
+        player = GameObject.Find("FPS Player");
         score = GameObject.Find("Score");
     }
 

@@ -54,7 +54,7 @@ public class POStats : MonoBehaviour
     }
 
     void Awake(){
-        player = player = GameObject.Find("FPS Player");
+        player = GameObject.Find("FPS Player");
         mainUI = GameObject.Find("UI");
         pc = GameObject.Find("PC");
         TimeControl = GameObject.Find("Time Controller");
