@@ -84,7 +84,7 @@ public class BasketballController : MonoBehaviour
                 {
                     // The ball bobs from the dribble point up to one unit above it, because the
                     // absolute sine stays between 0 and 1.
-                    Ball.position = PosDribble.position + Vector3.up * UnityEngine.Mathf.Abs(Mathf.Sin(Time.time * 5));
+                    Ball.position = PosDribble.position + Vector3.up * Mathf.Abs(Mathf.Sin(Time.time * 5));
                     Arms.localEulerAngles = Vector3.right * 0;
                 }
 
@@ -107,10 +107,10 @@ public class BasketballController : MonoBehaviour
 
             Vector3 vo = PosOverHead.position;
             Vector3 vt = Target.position;
-            Vector3 v3 = UnityEngine.Vector3.Lerp(vo, vt, t01);
+            Vector3 v3 = Vector3.Lerp(vo, vt, t01);
             // The sine bump curves the straight path: at T = 0.33, t01 is 0.5 and the ball is
             // about 5 units above the line's midpoint. The bump falls back to 0 at both ends.
-            Vector3 arc = UnityEngine.Vector3.up * 5 * UnityEngine.Mathf.Sin(t01 * 3.14f);
+            Vector3 arc = Vector3.up * 5 * Mathf.Sin(t01 * 3.14f);
 
             Ball.position = v3 + arc;
 

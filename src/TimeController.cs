@@ -32,9 +32,9 @@ public class TimeController : MonoBehaviour
 
     public GameObject intro;
     
-    public System.DateTime currentTime;
-    private System.TimeSpan sunriseTime;
-    private System.TimeSpan sunsetTime;
+    public DateTime currentTime;
+    private TimeSpan sunriseTime;
+    private TimeSpan sunsetTime;
     
     private bool dayValue = true;
     public bool checkForPlaying = true;
@@ -46,9 +46,9 @@ public class TimeController : MonoBehaviour
 
     void Start()
     {
-        currentTime = System.DateTime.Now.Date + System.TimeSpan.FromHours(startHour);
-        sunriseTime = System.TimeSpan.FromHours(sunriseHour);
-        sunsetTime = System.TimeSpan.FromHours(sunsetHour);
+        currentTime = DateTime.Now.Date + TimeSpan.FromHours(startHour);
+        sunriseTime = TimeSpan.FromHours(sunriseHour);
+        sunsetTime = TimeSpan.FromHours(sunsetHour);
         dayText.text = "TestDay";
         dayCounter = 0;
         rain.SetActive(false);
@@ -253,7 +253,7 @@ public class TimeController : MonoBehaviour
         RenderSettings.ambientLight = Color.Lerp(nightAmbientLight, dayAmbientLight, lightChangeCurve.Evaluate(dotProduct));
     }
 
-    private System.TimeSpan CalculateTimeDifference (TimeSpan fromTime, TimeSpan toTime)
+    private TimeSpan CalculateTimeDifference (TimeSpan fromTime, TimeSpan toTime)
     {
         TimeSpan difference = toTime - fromTime;
 
