@@ -13,7 +13,7 @@ public class FootstepScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey(("w")) || Input.GetKey(("a")) || Input.GetKey(("s")) || Input.GetKey(("d")))
+        if (Input.GetKey("w") || Input.GetKey("a") || Input.GetKey("s") || Input.GetKey("d"))
         { 
             footsteps(); 
         }
