@@ -79,7 +79,7 @@ public static partial class Scenes
     }
 
     /// <summary>Sets a private [SerializeField] field, as Unity's serializer does from the scene file.</summary>
-    static void Serialize(object target, string field, object value)
+    public static void Serialize(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }

@@ -58,7 +58,7 @@ namespace UnityEngine
                         Click(rest);
                         break;
                     case "set":
-                        Set(string.Join(" ", words, 1, Math.Max(0, words.Length - 2)), Number(words[Math.Max(2, words.Length - 1)]));
+                        Set(words[1], Number(words[2]));
                         break;
                     case "go":
                         Go(rest);

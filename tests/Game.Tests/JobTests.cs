@@ -249,7 +249,7 @@ public class JobTests : Session
         Run("press backspace");
         Assert.False(Shown("POminigame"));
         Assert.True(Player.activeSelf);
-        Assert.Contains("POTimer: Time: 0:0", Run("go PC", "press e", "press space", "wait 1.1"));
+        Assert.Contains("POTimer: Time: 0:0", StartRound());
         GameObject.Find("POPlayer").transform.position = new Vector3(4040, -20, 0);
         Run("wait 0.1");
         Assert.Equal(GameObject.Find("Checkpoint1").transform.position, GameObject.Find("POPlayer").transform.position);

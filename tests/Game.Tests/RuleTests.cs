@@ -1,15 +1,9 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The rules, branches and edges that the jobs rest on.</summary>
 public class RuleTests : Session
 {
-    static void SetPrivate(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-    }
-
     /// <summary>The rounds' rule tests start the day's round at the PC without sleeping there.</summary>
     void StartRoundOn(int day)
     {
@@ -50,7 +44,7 @@ public class RuleTests : Session
         var shooter = Find<ATTargetShooter>("ATPlayer");
         foreach (var (score, pay) in new[] { (29, 0), (30, 5), (90, 10), (110, 20), (129, 20), (130, 30), (149, 30), (150, 40) })
         {
-            SetPrivate(shooter, "score", score);
+            Scenes.Serialize(shooter, "score", score);
             Stat.currentMoney = 0;
             shooter.timeRemaining = 0;
             shooter.timerIsRunning = true;
@@ -110,9 +104,9 @@ public class RuleTests : Session
         var end = GameObject.Find("End").transform.position;
         foreach (var (minutes, seconds, pay) in new[] { (0f, 54f, 40), (0f, 57f, 30), (1f, 9f, 30), (1f, 24f, 20), (1f, 39f, 10), (1f, 45f, 5), (2f, 0f, 5) })
         {
-            SetPrivate(stats, "minutes", minutes);
-            SetPrivate(stats, "timer", seconds);
-            SetPrivate(stats, "startTime", true);
+            Scenes.Serialize(stats, "minutes", minutes);
+            Scenes.Serialize(stats, "timer", seconds);
+            Scenes.Serialize(stats, "startTime", true);
             Stat.currentMoney = 0;
             body.transform.position = end - new Vector3(0, 0, 3);
             Run("hold w 0.5");

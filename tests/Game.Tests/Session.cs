@@ -57,9 +57,9 @@ public abstract class Session
     }
 
     /// <summary>E and Space at the PC, and the second that PC waits.</summary>
-    protected static void StartRound()
+    protected static string StartRound()
     {
-        Run("go PC", "press e", "press space", "wait 1.1");
+        return Run("go PC", "press e", "press space", "wait 1.1");
     }
 
     protected void StartMinigame(int day)
